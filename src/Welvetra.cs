@@ -1,9 +1,7 @@
 #region Using Statements
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 #endregion
 
 namespace Welvetra
@@ -49,7 +47,12 @@ namespace Welvetra
         /// LoadContent will be called once per game and is the place to load
         /// all of your content.
         /// </summary>
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent()
+        {
+            LoadGraphicsContent(true);
+        }
+
+        protected void LoadGraphicsContent(bool loadAllContent)
         {
             // Create a new SpriteBatch, which can be used to draw textures.
             if (loadAllContent)
@@ -68,7 +71,12 @@ namespace Welvetra
         /// UnloadContent will be called once per game and is the place to unload
         /// all content.
         /// </summary>
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
+        {
+            UnloadGraphicsContent(true);
+        }
+
+        protected void UnloadGraphicsContent(bool unloadAllContent)
         {
             if (unloadAllContent)
             {
