@@ -18,6 +18,7 @@ namespace Welvetra
 
         XNAAnimSprite bill;
         Vector2 position;
+        RasterizerState scissor = new RasterizerState { ScissorTestEnable = true };
 
         public Welvetra()
         {
@@ -158,7 +159,13 @@ namespace Welvetra
             // This rectangle starts 128 pixels above the bottom, so only the ground band is
             // cleared to green over the blue.
             fullscreen[0] = new Rectangle(0, Globals.SCREENHEIGHT-128, Globals.SCREENWIDTH, Globals.SCREENHEIGHT);
-            graphics.GraphicsDevice.Clear(ClearOptions.Target, Color.Green, 0, 0, fullscreen);
+            // MonoGame has no Clear with rectangles: it clears the viewport's bounds while the
+            // scissor test is on, so the viewport is set to the rectangle and then put back.
+            Viewport screen = graphics.GraphicsDevice.Viewport;
+            graphics.GraphicsDevice.RasterizerState = scissor;
+            graphics.GraphicsDevice.Viewport = new Viewport(fullscreen[0]);
+            graphics.GraphicsDevice.Clear(ClearOptions.Target, Color.Green, 0, 0);
+            graphics.GraphicsDevice.Viewport = screen;
 
             xnagraphics.spritebatch.Begin();
             // Draw must stay between Begin and End of the same batch.
