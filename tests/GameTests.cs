@@ -60,26 +60,27 @@ namespace Welvetra
         /// Holds the key down through X while the game runs, from Bill facing the other way, and
         /// checks every update that saw it held: one step of the given pixels, and a frame step
         /// (3 wrapping to 0) exactly when more than 50 ms of game time passed since the last.
-        /// Then the key is let go and Bill stands.
+        /// Then the key is let go and Bill stands on frame 0, as the screen shows at the end.
         /// </summary>
         static Probe Walk(Keys key, int facing, int step)
         {
             List<(float x, int frame, double ms)> walk = new List<(float, int, double)>();
-            int after = 0;
             Probe probe = Probe.Run(p =>
             {
                 if (p.Updates == 2)
                 {
                     p.Mark(p.Bill);
                     p.Bill.direction = facing;
-                    Xdotool("mousemove 640 360 keydown " + key);
                 }
+                // Pressed again until the game sees it, in case its window was not yet mapped.
+                if (p.Updates % 10 == 2 && walk.Count == 0)
+                    Xdotool("mousemove 640 360 keydown " + key);
                 bool held = Keyboard.GetState().IsKeyDown(key);
                 if (held)
                     walk.Add((p.X, p.Bill.CurrentFrame, p.Time.TotalGameTime.TotalMilliseconds));
                 if (walk.Count == 24 && held)
                     Xdotool("keyup " + key);
-                return walk.Count < 24 || held || ++after < 3;
+                return walk.Count < 24 || held;
             });
 
             Assert.Equal(608 + step, walk[0].x);

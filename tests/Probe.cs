@@ -11,8 +11,8 @@ namespace Welvetra
 {
     /// <summary>
     /// Runs a new game as Program.Main does, with this component added: after each of the game's
-    /// updates it calls the test's step, which returns false to exit; after each draw, and Paint
-    /// if set, it keeps the screen.
+    /// updates it calls the test's step until that returns false; after each draw, and Paint if
+    /// set, it keeps the screen, and exits once the step is done, so the screen shows the end.
     /// </summary>
     class Probe : DrawableGameComponent
     {
@@ -22,6 +22,7 @@ namespace Welvetra
         public readonly new Welvetra Game;
         readonly Func<Probe, bool> step;
         public int Updates;
+        bool done;
         public GameTime Time;
         public Action Paint;
         public readonly Color[] Screen = new Color[1280 * 720];
@@ -46,14 +47,15 @@ namespace Welvetra
         {
             Updates++;
             Time = gameTime;
-            if (!step(this))
-                Game.Exit();
+            done = done || !step(this);
         }
 
         public override void Draw(GameTime gameTime)
         {
             Paint?.Invoke();
             GraphicsDevice.GetBackBufferData(Screen);
+            if (done)
+                Game.Exit();
         }
 
         public Color At(int x, int y) { return Screen[y * 1280 + x]; }
