@@ -66,7 +66,12 @@ namespace Welvetra
         public float X
         {
             get { return ((Vector2)Field(typeof(Welvetra), "position").GetValue(Game)).X; }
-            set { Field(typeof(Welvetra), "position").SetValue(Game, new Vector2(value, 528)); }
+            set
+            {
+                Vector2 position = (Vector2)Field(typeof(Welvetra), "position").GetValue(Game);
+                position.X = value;
+                Field(typeof(Welvetra), "position").SetValue(Game, position);
+            }
         }
 
         /// <summary>Sets MonoGame's keyboard state to these keys held, as its SDL window does.</summary>
