@@ -155,15 +155,14 @@ namespace Welvetra
         protected override void Draw(GameTime gameTime)
         {
             graphics.GraphicsDevice.Clear(Color.CornflowerBlue);
-            Rectangle[] fullscreen = new Rectangle[1];
             // This rectangle starts 128 pixels above the bottom, so only the ground band is
             // cleared to green over the blue.
-            fullscreen[0] = new Rectangle(0, Globals.SCREENHEIGHT-128, Globals.SCREENWIDTH, Globals.SCREENHEIGHT);
+            Rectangle ground = new Rectangle(0, Globals.SCREENHEIGHT-128, Globals.SCREENWIDTH, Globals.SCREENHEIGHT);
             // MonoGame has no Clear with rectangles: it clears the viewport's bounds while the
             // scissor test is on, so the viewport is set to the rectangle and then put back.
             Viewport screen = graphics.GraphicsDevice.Viewport;
             graphics.GraphicsDevice.RasterizerState = scissor;
-            graphics.GraphicsDevice.Viewport = new Viewport(fullscreen[0]);
+            graphics.GraphicsDevice.Viewport = new Viewport(ground);
             graphics.GraphicsDevice.Clear(ClearOptions.Target, Color.Green, 0, 0);
             graphics.GraphicsDevice.Viewport = screen;
 
