@@ -117,9 +117,9 @@ namespace Welvetra
                     // This advances the walk cycle only when the frame delay has passed, so
                     // walking speed and animation rate are independent.
                     bill.NextFrameDelay(gameTime);
-                    // 1280 matches Globals.SCREENWIDTH. Past the right edge the sprite restarts
-                    // fully off-screen on the left, then moves to -62 on the same update.
-                    if(position.X > 1280)
+                    // Past the right edge the sprite restarts fully off-screen on the left,
+                    // then moves to -62 on the same update.
+                    if(position.X > Globals.SCREENWIDTH)
                     {
                         position.X = -64;
                     }
@@ -136,7 +136,7 @@ namespace Welvetra
                     // right edge.
                     if(position.X < -64)
                     {
-                        position.X = 1280;
+                        position.X = Globals.SCREENWIDTH;
                     }
                     // The step is 2 pixels per update and does not depend on elapsed time.
                     position.X = position.X - 2;
