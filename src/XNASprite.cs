@@ -32,11 +32,11 @@ namespace Welvetra
             // direction is set to RIGHT.
             if (dir == init_dir)
             {
-                xnag.spritebatch.Draw(texture,position,sourcerect,Color.White,0.0f,new Vector2(0.0f,0.0f),1.0f,SpriteEffects.None,0.0f);
+                xnag.spritebatch.Draw(texture,position,sourcerect,Color.White,0.0f,Vector2.Zero,1.0f,SpriteEffects.None,0.0f);
             }
             else
             {
-                xnag.spritebatch.Draw(texture,position,sourcerect,Color.White,0.0f,new Vector2(0.0f,0.0f),1.0f,SpriteEffects.FlipHorizontally,0.0f);
+                xnag.spritebatch.Draw(texture,position,sourcerect,Color.White,0.0f,Vector2.Zero,1.0f,SpriteEffects.FlipHorizontally,0.0f);
             }
         }
         public XNAGraphics xnagraphics
